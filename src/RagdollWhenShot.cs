@@ -25,7 +25,7 @@ public class RagdollWhenShot : Script
 
     private void OnTick(object sender, EventArgs e)
     {
-        Ped player = RDR2.Game.Player.Character;
+        Ped player = Game.Player.Character;
 
         // Skip if player is dead or no longer valid
         if (player == null || !player.Exists() || !player.IsAlive)
@@ -52,7 +52,7 @@ public class RagdollWhenShot : Script
             int delta = lastHealth - currentHealth;
 
             if (delta >= HEALTH_DROP_MIN &&
-                RDR2.Game.GameTime > nextRagdollTime)
+                Game.GameTime > nextRagdollTime)
             {
                 bool inVehicle = Function.Call<bool>(Hash.IS_PED_IN_ANY_VEHICLE, player.Handle, false);
                 bool onMount = Function.Call<bool>(Hash.IS_PED_ON_MOUNT, player.Handle);
@@ -73,7 +73,7 @@ public class RagdollWhenShot : Script
 
                     // The cooldown only starts when a ragdoll actually fires, so blocked attempts
                     // do not delay the next one.
-                    nextRagdollTime = RDR2.Game.GameTime + COOLDOWN_MS;
+                    nextRagdollTime = Game.GameTime + COOLDOWN_MS;
                 }
             }
         }
